@@ -1,4 +1,3 @@
-using UnityEngine.Purchasing.Security;
 using System;
 using System.Diagnostics;
 
