@@ -1,14 +1,27 @@
 // The start: plays the engine's part - builds the scene's objects, runs frames and delivers input -
 // and prints what the scripts show.
 using System;
+using System.Linq;
+using Mimenia.SDK;
+using Mimenia.SDK.Items;
+using Mimenia.SDK.SocialPlatforms;
 using UnityEngine;
 using UnityEngine.UI;
+
+// The device holds the active player's save; the game's start loads it.
+PlayerPrefs.SetString(PlayerData.SaveKey, """{"items":{"1":120,"10":40}}""");
+PlayerData.Load();
+var railway = new EntityRailway();
+railway.Requests.Add(new EntityRailway.Request { Item = new Item(10, 25), Rewards = new[] { new Item(20, 1) } });
+railway.Requests.Add(new EntityRailway.Request { Item = new Item(11, 30) });
+Player.Active.Entities.Add(railway);
 
 EngineHost.LevelBuilder = level =>
 {
     var shop = new GameObject("ShopButton");
     shop.AddComponent<Button>();
     shop.AddComponent<ShopButton>();
+    new GameObject("RailwayStation").AddComponent<RailwayStation>();
 };
 EngineHost.LoadLevel(0);
 EngineHost.RunFrames();
@@ -24,3 +37,12 @@ Console.WriteLine("Range(0.5, 2.5) = " + global::Random.Range(0.5f, 2.5f));
 Console.WriteLine("value = " + global::Random.value);
 Console.WriteLine("insideUnitCircle = " + global::Random.insideUnitCircle);
 Console.WriteLine("Range(3, 3) = " + global::Random.Range(3, 3));
+
+Console.WriteLine("Coins: " + Player.Active.Items.GetCount(1) + ", wood: " + Player.Active.Items.GetCount(10));
+Console.WriteLine("Station has the railway: " + (RailwayStation.Instance.railway == railway) + ", requests: " + RailwayStation.Instance.railway.Requests.Count);
+var request = new RequestResult();
+foreach (var json in new[] { """[{"i":10,"c":5},{"i":20,"c":1}]""", """[{"c":3}]""", "[]" })
+{
+    request.LoadItems(json);
+    Console.WriteLine("Request items " + json + ": [" + string.Join(", ", request.Items.Select(i => i.Id + " x" + i.Count + " " + i.Category)) + "]");
+}

@@ -1,0 +1,9 @@
+namespace Mimenia.SDK.SocialPlatforms
+{
+	public enum RequestState : byte
+	{
+		New,
+		Accepted,
+		Declined
+	}
+}
