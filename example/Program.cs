@@ -3,6 +3,7 @@
 using System;
 using System.Linq;
 using Mimenia.SDK;
+using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
 using Mimenia.SDK.SocialPlatforms;
 using UnityEngine;
@@ -16,13 +17,7 @@ railway.Requests.Add(new EntityRailway.Request { Item = new Item(10, 25), Reward
 railway.Requests.Add(new EntityRailway.Request { Item = new Item(11, 30) });
 Player.Active.Entities.Add(railway);
 
-EngineHost.LevelBuilder = level =>
-{
-    var shop = new GameObject("ShopButton");
-    shop.AddComponent<Button>();
-    shop.AddComponent<ShopButton>();
-    new GameObject("RailwayStation").AddComponent<RailwayStation>();
-};
+EngineHost.LevelBuilder = Scene.Build;
 EngineHost.LoadLevel(0);
 EngineHost.RunFrames();
 
@@ -45,4 +40,41 @@ foreach (var json in new[] { """[{"i":10,"c":5},{"i":20,"c":1}]""", """[{"c":3}]
 {
     request.LoadItems(json);
     Console.WriteLine("Request items " + json + ": [" + string.Join(", ", request.Items.Select(i => i.Id + " x" + i.Count + " " + i.Category)) + "]");
+}
+
+// The upgrade window of the sawmill, opened from its info window.
+var sawmill = Scene.Sawmill();
+Scene.BuildingInfo.Open();
+Console.WriteLine("Upgrade window opens for the sawmill: " + Scene.UpdateWindow.Open(sawmill, Scene.BuildingInfo));
+PrintUpdateWindow();
+foreach (int choice in new[] { 0, 1 })
+{
+    Rows()[choice].UpdateButton.onClick.Invoke();
+    Console.WriteLine("Dialog: " + Scene.Dialog.Title.text + " - " + Scene.Dialog.Text.text + " for " + Scene.Dialog.Price.text
+        + " [" + string.Join(", ", Scene.Dialog.Buttons.Select(b => b.GetComponent<Text>().text + " (" + b.GetComponent<Image>().sprite.name + ")")) + "]");
+    Console.WriteLine("Clicked " + Scene.Dialog.Buttons[choice].GetComponent<Text>().text);
+    Scene.Dialog.Buttons[choice].onClick.Invoke();
+    EngineHost.RunFrames();
+    Console.WriteLine("Coins: " + Player.Active.Items.GetCount(1));
+    PrintUpdateWindow();
+}
+Scene.UpdateWindow.Close(false);
+EngineHost.RunFrames();
+Console.WriteLine("Upgrade window closed; building info open again: " + Scene.BuildingInfo.gameObject.activeSelf);
+Console.WriteLine("Upgrade window opens for the railway (no job queue): " + Scene.UpdateWindow.Open(railway, Scene.BuildingInfo));
+sawmill.GetData<ComponentJobQueueData>().Settings.AllowUpdates = false;
+Console.WriteLine("Upgrade window opens for the sawmill with updates not allowed: " + Scene.UpdateWindow.Open(sawmill, Scene.BuildingInfo));
+
+UIUpdateInterfaceButton[] Rows()
+{
+    return Scene.UpdateWindow.UpdateList.GetComponentsInChildren<UIUpdateInterfaceButton>(false);
+}
+
+void PrintUpdateWindow()
+{
+    var window = Scene.UpdateWindow;
+    Console.WriteLine("[" + window.Name.text + "] " + window.Description.text + " Level " + window.UpdateLevel.text + (window.gameObject.activeSelf ? "" : " (closed)"));
+    foreach (var row in Rows())
+        Console.WriteLine("  " + row.Image.sprite.name + " " + row.Text.text + ": " + (row.UpdateCompleteIcon.activeSelf ? "complete"
+            : row.UpdateButton.GetComponent<Image>().material == null ? "upgrade" : "greyed") + (row.UpdateLevelPanel.activeSelf ? ", level " + row.UpdateLevelText.text : ""));
 }

@@ -1,0 +1,83 @@
+// The scene the start builds: the objects a level holds, with their serialized fields set before
+// Awake. The tests build the same scene.
+using Mimenia.SDK;
+using Mimenia.SDK.Entities;
+using Mimenia.SDK.GUI;
+using Mimenia.SDK.Items;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scene
+{
+    public static WindowBase BuildingInfo;
+    public static UIUpdateInterface UpdateWindow;
+    public static UIDialog Dialog;
+    public static ComponentJobQueue SawmillQueue;
+
+    public static void Build(int level)
+    {
+        var shop = Make<Button>("ShopButton");
+        shop.gameObject.AddComponent<ShopButton>();
+        Make<RailwayStation>("RailwayStation");
+        Make<GUIManager>("GUIManager");
+        BuildingInfo = Make<WindowBase>("BuildingInfo");
+
+        UpdateWindow = Make<UIUpdateInterface>("UIUpdateInterface");
+        UpdateWindow.Name = Make<Text>("Name", UpdateWindow);
+        UpdateWindow.Description = Make<Text>("Description", UpdateWindow);
+        UpdateWindow.UpdateLevel = Make<Text>("Level", UpdateWindow);
+        UpdateWindow.UpdateList = Make<GUIList>("List", UpdateWindow);
+        var row = Make<UIUpdateInterfaceButton>("Row", UpdateWindow);
+        row.gameObject.SetActive(false);
+        row.Image = Make<Image>("Icon", row);
+        row.Text = Make<Text>("Percent", row);
+        row.UpdateCompleteIcon = Make<Transform>("Complete", row).gameObject;
+        row.UpdateButton = Make<Button>("Button", row);
+        row.UpdateButton.gameObject.AddComponent<Image>();
+        row.UpdateLevelPanel = Make<Transform>("LevelPanel", row).gameObject;
+        row.UpdateLevelText = Make<Text>("LevelText", row);
+        UpdateWindow.UpdateList.Prefab = row;
+
+        Dialog = Make<UIDialog>("UIDialog");
+        Dialog.Title = Make<Text>("Title", Dialog);
+        Dialog.Text = Make<Text>("Text", Dialog);
+        Dialog.Price = Make<Text>("Price", Dialog);
+        Dialog.Buttons = new[] { Make<Button>("Button1", Dialog), Make<Button>("Button2", Dialog) };
+        foreach (var button in Dialog.Buttons)
+        {
+            button.gameObject.AddComponent<Text>();
+            button.gameObject.AddComponent<Image>();
+        }
+        Dialog.BlueSprite = new Sprite { name = "blue" };
+        Dialog.RedSprite = new Sprite { name = "red" };
+
+        SawmillQueue = Make<ComponentJobQueue>("Sawmill");
+        SawmillQueue.UpdateIcons = new[] { new Sprite { name = "speed" }, new Sprite { name = "capacity" }, new Sprite { name = "income" } };
+        SawmillQueue.Settings = new JobQueueSettings
+        {
+            UpdateSettings = new[]
+            {
+                new UpdateSetting { Prices = new[] { null, new Item(1, 50), new Item(1, 80) }, Koefs = new[] { 0f, 0.25f, 0.5f } },
+                new UpdateSetting { Prices = new[] { null, new Item(10, 20), null, new Item(10, 40) }, Koefs = new[] { 0f, 0.1f, 0.1f, 0.3f } },
+                new UpdateSetting { Prices = new Item[] { null }, Koefs = new[] { -0.1f } },
+            }
+        };
+    }
+
+    // The player's sawmill, run by the scene's job queue.
+    public static EntityBase Sawmill()
+    {
+        var sawmill = new EntityBase { EntityData = { name = "sawmill", Category = EntityCategory.Production } };
+        sawmill.Data.Add(new ComponentJobQueueData(sawmill, SawmillQueue));
+        Player.Active.Entities.Add(sawmill);
+        return sawmill;
+    }
+
+    static T Make<T>(string name, Component parent = null) where T : Component, new()
+    {
+        var go = new GameObject(name);
+        if (parent != null)
+            go.transform.parent = parent.transform;
+        return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
+    }
+}
