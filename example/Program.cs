@@ -65,6 +65,20 @@ Console.WriteLine("Upgrade window opens for the railway (no job queue): " + Scen
 sawmill.GetData<ComponentJobQueueData>().Settings.AllowUpdates = false;
 Console.WriteLine("Upgrade window opens for the sawmill with updates not allowed: " + Scene.UpdateWindow.Open(sawmill, Scene.BuildingInfo));
 
+// Two tutorial stages, each showing a training animation until its OK button is clicked.
+foreach (var stage in Scene.TutorialStages)
+{
+    stage.Run();
+    var training = Scene.TrainingWindow;
+    Console.WriteLine("Tutorial: [" + training.TitleText.text + "] camera locked: " + GameCamera.IsLocked + ", OK shown: " + training.okButton.gameObject.activeSelf);
+    float start = Time.time;
+    while (!training.okButton.gameObject.activeSelf)
+        EngineHost.RunFrames();
+    Console.WriteLine("  OK shown after " + (Time.time - start).ToString("F1") + " s; stage complete: " + stage.IsComplete);
+    training.okButton.onClick.Invoke();
+    Console.WriteLine("  OK clicked: window open: " + training.gameObject.activeSelf + ", stage complete: " + stage.IsComplete + ", camera locked: " + GameCamera.IsLocked);
+}
+
 UIUpdateInterfaceButton[] Rows()
 {
     return Scene.UpdateWindow.UpdateList.GetComponentsInChildren<UIUpdateInterfaceButton>(false);

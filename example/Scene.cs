@@ -13,6 +13,8 @@ public static class Scene
     public static UIUpdateInterface UpdateWindow;
     public static UIDialog Dialog;
     public static ComponentJobQueue SawmillQueue;
+    public static UITraningAnim TrainingWindow;
+    public static TutorialStageShowAnimation[] TutorialStages;
 
     public static void Build(int level)
     {
@@ -62,6 +64,16 @@ public static class Scene
                 new UpdateSetting { Prices = new Item[] { null }, Koefs = new[] { -0.1f } },
             }
         };
+
+        TrainingWindow = Make<UITraningAnim>("UITraningAnim");
+        TrainingWindow.okButton = Make<Button>("OK", TrainingWindow);
+        TrainingWindow.TitleText = Make<Text>("Title", TrainingWindow);
+        var animator = Make<Animator>("Animator", TrainingWindow);
+        animator.clips.Add(new AnimationClip { name = "Raskok", length = 4 });
+        Set(TrainingWindow, "trainingAnimator", animator);
+        TutorialStages = new[] { Make<TutorialStageShowAnimation>("Stage1"), Make<TutorialStageShowAnimation>("Stage2") };
+        TutorialStages[0].typeAnim = TraningAnimationEnum.Raskok;
+        TutorialStages[1].typeAnim = TraningAnimationEnum.BuyFarm;
     }
 
     // The player's sawmill, run by the scene's job queue.
@@ -71,6 +83,12 @@ public static class Scene
         sawmill.Data.Add(new ComponentJobQueueData(sawmill, SawmillQueue));
         Player.Active.Entities.Add(sawmill);
         return sawmill;
+    }
+
+    // The scene sets private serialized fields too.
+    static void Set(object target, string field, object value)
+    {
+        target.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(target, value);
     }
 
     static T Make<T>(string name, Component parent = null) where T : Component, new()
