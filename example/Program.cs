@@ -5,12 +5,17 @@ using System.Linq;
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
+using Mimenia.SDK.Tools;
 using Mimenia.SDK.SocialPlatforms;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The device holds the active player's save; the game's start loads it.
-PlayerPrefs.SetString(PlayerData.SaveKey, """{"items":{"1":120,"10":40}}""");
+// The device holds the active player's save; the game's start loads it. Of its Polo entries one has
+// expired, one was awarded long ago and one is fresh, clicked and installed; an award item is held.
+long now = Clocks.UnixTime;
+PlayerPrefs.SetString(PlayerData.SaveKey, $$"""{"items":{"1":120,"10":40},"polo":{"polo":[{"b":"com.partner.expired","p":"1","t":"{{now - 300000}}"},""" +
+    $$"""{"b":"com.partner.old","p":"4","t":"{{now - 9000000}}"},{"b":"com.partner.fresh","p":"3","t":"{{now - 3600}}"}""" + """],"itm":{"i":2,"c":5}}}""");
 PlayerData.Load();
 var railway = new EntityRailway();
 railway.Requests.Add(new EntityRailway.Request { Item = new Item(10, 25), Rewards = new[] { new Item(20, 1) } });
@@ -64,6 +69,20 @@ Console.WriteLine("Upgrade window closed; building info open again: " + Scene.Bu
 Console.WriteLine("Upgrade window opens for the railway (no job queue): " + Scene.UpdateWindow.Open(railway, Scene.BuildingInfo));
 sawmill.GetData<ComponentJobQueueData>().Settings.AllowUpdates = false;
 Console.WriteLine("Upgrade window opens for the sawmill with updates not allowed: " + Scene.UpdateWindow.Open(sawmill, Scene.BuildingInfo));
+
+// Polo: the cross-promotion bonus restored from the save.
+Console.WriteLine("Polo: state " + Polo.state + ", bonus count " + Polo.BonusCount + ", second copy kept: " + (new GameObject("Polo2").AddComponent<Polo>() != null));
+Polo.BonusCount = 5;
+Polo.AddItems();
+Polo.AddItems();
+Console.WriteLine("Polo: award granted, crystals: " + Player.Active.Items.GetCount(2) + ", state " + Polo.state + ", x" + Polo.GetMuxCount(new Item(2, 3)));
+EngineHost.Pause(true);
+EngineHost.Pause(false);
+Polo.ShowBanner();
+PlayerData.Save();
+Console.WriteLine("Saved polo part: " + ((JsonObject)JsonObject.FromJson(PlayerPrefs.GetString(PlayerData.SaveKey, ""))["polo"]).ToJson());
+Polo.SetBonus(new Item(1, 10));
+Console.WriteLine("Polo: prize set, state " + Polo.state + ", bonus count " + Polo.BonusCount);
 
 // Two tutorial stages, each showing a training animation until its OK button is clicked.
 foreach (var stage in Scene.TutorialStages)

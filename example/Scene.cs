@@ -4,6 +4,7 @@ using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.GUI;
 using Mimenia.SDK.Items;
+using Mimenia.SDK.Plugins;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -22,6 +23,8 @@ public static class Scene
         shop.gameObject.AddComponent<ShopButton>();
         Make<RailwayStation>("RailwayStation");
         Make<GUIManager>("GUIManager");
+        Make<Polo>("Polo");
+        Make<UIRoulette>("UIRoulette");
         BuildingInfo = Make<WindowBase>("BuildingInfo");
 
         UpdateWindow = Make<UIUpdateInterface>("UIUpdateInterface");

@@ -1,0 +1,9 @@
+namespace Mimenia.SDK.GUI
+{
+	/// <summary>
+	/// The roulette window, from which bonus prizes are granted.
+	/// </summary>
+	public class UIRoulette : WindowBase
+	{
+	}
+}
