@@ -98,6 +98,34 @@ foreach (var stage in Scene.TutorialStages)
     Console.WriteLine("  OK clicked: window open: " + training.gameObject.activeSelf + ", stage complete: " + stage.IsComplete + ", camera locked: " + GameCamera.IsLocked);
 }
 
+// Boat boxes: each shows a railway request; a tap by the active player pays it.
+for (int i = 0; i < Scene.Boxes.Length; i++)
+{
+    Scene.Boxes[i].Init(railway.Requests[i]);
+    Scene.Boxes[i].OnComplete = r => Console.WriteLine("  OnComplete: request for item " + r.Item.Id);
+}
+PrintBoxes("Boxes");
+Player.Current = new Player();
+GameCamera.Tap(Scene.Boxes[0].gameObject);
+Player.Current = Player.Active;
+PrintBoxes("Tapped box 1 while another city is shown");
+foreach (var box in Scene.Boxes)
+    GameCamera.Tap(box.gameObject);
+PrintBoxes("Tapped both");
+EngineHost.RunFrames(41);
+PrintBoxes("4 s later");
+Scene.Boxes[1].Init(null);
+PrintBoxes("Box 2 given no request");
+
+void PrintBoxes(string when)
+{
+    Console.WriteLine(when + ": wood " + Player.Active.Items.GetCount(10) + ", stone " + Player.Active.Items.GetCount(11) + ", puffs playing "
+        + PoolManager.Pools["particles"].GetComponentsInChildren<ParticleSystem>(false).Count(p => p.isPlaying));
+    foreach (var box in Scene.Boxes)
+        Console.WriteLine("  " + box.name + ": " + (box.gameObject.activeSelf ? box.GetComponentsInChildren<SpriteToggle>(true)[0].Image.sprite.name
+            + (box.bubble.Active ? ", asks " + box.bubble.Label.text : "") + (box.TargetRequest.IsComplete ? ", complete" : "") : "hidden"));
+}
+
 UIUpdateInterfaceButton[] Rows()
 {
     return Scene.UpdateWindow.UpdateList.GetComponentsInChildren<UIUpdateInterfaceButton>(false);

@@ -16,6 +16,7 @@ public static class Scene
     public static ComponentJobQueue SawmillQueue;
     public static UITraningAnim TrainingWindow;
     public static TutorialStageShowAnimation[] TutorialStages;
+    public static BoatBoxes[] Boxes;
 
     public static void Build(int level)
     {
@@ -77,6 +78,25 @@ public static class Scene
         TutorialStages = new[] { Make<TutorialStageShowAnimation>("Stage1"), Make<TutorialStageShowAnimation>("Stage2") };
         TutorialStages[0].typeAnim = TraningAnimationEnum.Raskok;
         TutorialStages[1].typeAnim = TraningAnimationEnum.BuyFarm;
+
+        Make<Steamship>("Steamship");
+        var pool = Make<SpawnPool>("ParticlesPool");
+        pool.poolName = "particles";
+        var puff = Make<Transform>("Puff", pool);
+        puff.gameObject.SetActive(false);
+        Make<ParticleSystem>("Smoke", puff);
+        pool.prefabs.Add(puff);
+        Boxes = new[] { Make<BoatBoxes>("Box1"), Make<BoatBoxes>("Box2") };
+        foreach (var box in Boxes)
+        {
+            box.bubble = Make<BoatBubble>("Bubble", box);
+            box.bubble.Label = box.bubble.gameObject.AddComponent<Text>();
+            var toggle = Make<SpriteToggle>("Look", box);
+            toggle.Image = toggle.gameObject.AddComponent<Image>();
+            toggle.ActiveSprite = new Sprite { name = "open" };
+            toggle.InactiveSprite = new Sprite { name = "closed" };
+            Set(box, "spriteToggle", toggle);
+        }
     }
 
     // The player's sawmill, run by the scene's job queue.

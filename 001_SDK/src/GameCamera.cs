@@ -30,6 +30,17 @@ public static class GameCamera
             restrictions = Restrictions.Move | Restrictions.Zoom;
     }
 
+    // A tap on a world object reaches its IClickable, unless a lock keeps the object out.
+    public static void Tap(GameObject target)
+    {
+        foreach (var allowed in locks.Values)
+            if (System.Array.IndexOf(allowed, target) < 0)
+                return;
+        var clickable = target.GetComponent<IClickable>();
+        if (clickable != null)
+            clickable.OnTap();
+    }
+
     public static bool IsLocked
     {
         get { return locks.Count > 0; }
