@@ -1,7 +1,11 @@
 // The start: plays the engine's part - builds the scene's objects, runs frames and delivers input -
 // and prints what the scripts show.
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Firebase.Analytics;
+using Firebase.Invites;
+using Firebase.Messaging;
 using Mimenia.SDK;
 using Mimenia.SDK.Entities;
 using Mimenia.SDK.Items;
@@ -124,6 +128,26 @@ void PrintBoxes(string when)
     foreach (var box in Scene.Boxes)
         Console.WriteLine("  " + box.name + ": " + (box.gameObject.activeSelf ? box.GetComponentsInChildren<SpriteToggle>(true)[0].Image.sprite.name
             + (box.bubble.Active ? ", asks " + box.bubble.Label.text : "") + (box.TargetRequest.IsComplete ? ", complete" : "") : "hidden"));
+}
+
+// Firebase: a token, two messages, invites and an error, as the device delivers them.
+FirebaseMessaging.DeliverToken("token-42");
+foreach (var body in new[] { "Your farm is ready!", "The steamship has arrived." })
+{
+    FirebaseMessaging.Deliver(new FirebaseMessage { From = "city-news", Notification = new FirebaseNotification { Body = body } });
+    PrintFirebase();
+}
+FirebaseInvites.Deliver(new InviteReceivedEventArgs { InvitationId = "inv-7", DeepLink = new Uri("https://city.example/invite?ref=friend") });
+PrintFirebase();
+FirebaseInvites.Deliver(new InviteReceivedEventArgs { InvitationId = "", DeepLink = new Uri("https://city.example/invite?ref=ad") });
+PrintFirebase();
+FirebaseInvites.Deliver(null);
+FirebaseInvites.DeliverError("network unreachable");
+
+void PrintFirebase()
+{
+    Console.WriteLine("  Soaring text: " + SoaringText.instance.Label.text + "; ref_source: " + FirebaseAnalytics.UserProperties.GetValueOrDefault("ref_source")
+        + "; converted: " + string.Join(", ", FirebaseInvites.Converted));
 }
 
 UIUpdateInterfaceButton[] Rows()

@@ -79,6 +79,10 @@ public static class Scene
         TutorialStages[0].typeAnim = TraningAnimationEnum.Raskok;
         TutorialStages[1].typeAnim = TraningAnimationEnum.BuyFarm;
 
+        Make<FireBaseMimenia>("FireBase");
+        var soaring = Make<SoaringText>("SoaringText");
+        soaring.Label = soaring.gameObject.AddComponent<Text>();
+
         Make<Steamship>("Steamship");
         var pool = Make<SpawnPool>("ParticlesPool");
         pool.poolName = "particles";
