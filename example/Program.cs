@@ -150,6 +150,21 @@ void PrintFirebase()
         + "; converted: " + string.Join(", ", FirebaseInvites.Converted));
 }
 
+// The debug keys: 3 and 4 send resource particles to and from the HUD counter; 0 deletes the save and reloads.
+foreach (var key in new[] { KeyCode.Alpha3, KeyCode.Alpha3, KeyCode.Alpha4 })
+{
+    EngineHost.Press(key);
+    EngineHost.RunFrames(5);
+    Console.Write("Key " + key + ": HUD counter " + HUD.instance.Counter.text);
+    EngineHost.RunFrames(10);
+    Console.WriteLine(" ... " + HUD.instance.Counter.text);
+}
+Console.WriteLine("Save on the device: " + PlayerPrefs.HasKey(PlayerData.SaveKey));
+var oldHud = HUD.instance;
+EngineHost.Press(KeyCode.Alpha0);
+EngineHost.RunFrames();
+Console.WriteLine("Key Alpha0: save on the device: " + PlayerPrefs.HasKey(PlayerData.SaveKey) + ", level rebuilt: " + (oldHud == null && HUD.instance != null));
+
 UIUpdateInterfaceButton[] Rows()
 {
     return Scene.UpdateWindow.UpdateList.GetComponentsInChildren<UIUpdateInterfaceButton>(false);

@@ -83,6 +83,12 @@ public static class Scene
         var soaring = Make<SoaringText>("SoaringText");
         soaring.Label = soaring.gameObject.AddComponent<Text>();
 
+        var hud = Make<HUD>("HUD");
+        hud.Counter = Make<Text>("Counter", hud);
+        hud.CounterPoint = hud.Counter.transform;
+        hud.CounterPoint.position = new Vector3(0, 10, 0);
+        Make<ParticlesTest>("ParticlesTest").id = 1;
+
         Make<Steamship>("Steamship");
         var pool = Make<SpawnPool>("ParticlesPool");
         pool.poolName = "particles";
