@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Input locks on the game camera: while an owner holds a lock, the camera moves only as the lock's
-/// restrictions allow, and taps reach only the lock's allowed objects.
+/// Input locks on the game camera: while an owner holds a lock, taps reach only the lock's allowed objects.
 /// </summary>
 public static class GameCamera
 {
@@ -15,19 +14,16 @@ public static class GameCamera
     }
 
     static readonly Dictionary<object, GameObject[]> locks = new Dictionary<object, GameObject[]>();
-    public static Restrictions restrictions = Restrictions.Move | Restrictions.Zoom;
 
-    // Nothing renders here, so the focus only names what the camera would look at.
+    // Nothing renders or pans here, so the restrictions and the focus only name what the camera would do.
     public static void Allow(object owner, Restrictions allowed, Transform focus, GameObject[] allowedObjects)
     {
         locks[owner] = allowedObjects ?? new GameObject[0];
-        restrictions = allowed;
     }
 
     public static void Disallow(object owner)
     {
-        if (locks.Remove(owner) && locks.Count == 0)
-            restrictions = Restrictions.Move | Restrictions.Zoom;
+        locks.Remove(owner);
     }
 
     // A tap on a world object reaches its IClickable, unless a lock keeps the object out.

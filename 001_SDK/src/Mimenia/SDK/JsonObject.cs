@@ -64,10 +64,5 @@ namespace Mimenia.SDK
 			using( var doc = JsonDocument.Parse( json ) )
 				return ( JsonArray )JsonObject.Convert( doc.RootElement );
 		}
-
-		public string ToJson()
-		{
-			return JsonSerializer.Serialize( this );
-		}
 	}
 }
