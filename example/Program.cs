@@ -130,13 +130,15 @@ void PrintBoxes(string when)
             + (box.bubble.Active ? ", asks " + box.bubble.Label.text : "") + (box.TargetRequest.IsComplete ? ", complete" : "") : "hidden"));
 }
 
-// Firebase: a token, two messages, invites and an error, as the device delivers them.
+// Firebase: a token, two messages, a data-only message, invites and an error, as the device delivers them.
 FirebaseMessaging.DeliverToken("token-42");
 foreach (var body in new[] { "Your farm is ready!", "The steamship has arrived." })
 {
     FirebaseMessaging.Deliver(new FirebaseMessage { From = "city-news", Notification = new FirebaseNotification { Body = body } });
     PrintFirebase();
 }
+FirebaseMessaging.Deliver(new FirebaseMessage { From = "city-data" });
+PrintFirebase();
 FirebaseInvites.Deliver(new InviteReceivedEventArgs { InvitationId = "inv-7", DeepLink = new Uri("https://city.example/invite?ref=friend") });
 PrintFirebase();
 FirebaseInvites.Deliver(new InviteReceivedEventArgs { InvitationId = "", DeepLink = new Uri("https://city.example/invite?ref=ad") });

@@ -17,6 +17,8 @@ public class FireBaseTests
         EngineHost.RunFrames();
         FirebaseMessaging.Deliver(new FirebaseMessage { From = "news", Notification = new FirebaseNotification { Body = "Harvest!" } });
         Assert.Equal("Harvest!", SoaringText.instance.Label.text);
+        FirebaseMessaging.Deliver(new FirebaseMessage { From = "data-only" });
+        Assert.Equal("Harvest!", SoaringText.instance.Label.text);
 
         FirebaseAnalytics.UserProperties.Clear();
         FirebaseInvites.Deliver(new InviteReceivedEventArgs { InvitationId = "", DeepLink = new Uri("https://city.example/a") });

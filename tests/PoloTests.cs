@@ -61,5 +61,9 @@ public class PoloTests
         Assert.Equal(5, Player.Current.Items.GetCount(2));
         Assert.Equal(PoloState.roll, Polo.state);
         Assert.DoesNotContain("itm", SavedPolo());
+        Polo.BonusCount = -1;
+        Polo.BonusCount = -1;
+        Assert.Equal(0, Polo.BonusCount);
+        Assert.Equal(PoloState.none, Polo.state);
     }
 }

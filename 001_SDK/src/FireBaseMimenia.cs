@@ -95,9 +95,9 @@ public class FireBaseMimenia : MonoBehaviour
 
     public void OnMessageReceived(object sender, MessageReceivedEventArgs e)
     {   
-        // Assumes every message carries a notification; a data-only message has no notification to
-        // read the body from.
-        SoaringText.instance.Init(e.Message.Notification.Body);
+        // A data-only message has no notification to read the body from.
+        if (e.Message.Notification != null)
+            SoaringText.instance.Init(e.Message.Notification.Body);
 
         UnityEngine.Debug.Log("Received a new message from: " + e.Message.From);
     }

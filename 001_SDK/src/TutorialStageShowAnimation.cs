@@ -41,7 +41,8 @@ public class TutorialStageShowAnimation : TutorialAction
 
     protected override void End()
     {
-        // Releases the camera lock taken in Begin.
+        // Releases the camera lock and the close handler taken in Begin.
         GameCamera.Disallow(this);
+        UITraningAnim.instance.OnThisClosed -= Complete;
     }
 }

@@ -122,7 +122,7 @@ public class UnitAppearance3D : UnitAppearance
         {
             // The lerp factor is deltaTime times 4, so each frame closes a fixed fraction of the
             // remaining angle. Example: about 6.7% at 60 fps.
-            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.LookRotation(target - transform.position, Vector3.up), Time.deltaTime * angularSpeed);
+            transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, Time.deltaTime * angularSpeed);
             yield return null;
         }
     }

@@ -99,7 +99,8 @@ namespace Mimenia.SDK.Plugins
 			loaded = true;
 			if(_player.IsCurrent()) {
 				bundles.Clear();
-				// With null data the list stays empty and the stored award item is left unchanged.
+				// With null data the list stays empty and no award item is pending.
+				awardItem = null;
 				if( _data != null )
 				{
 					if( _data.ContainsKey( "polo" ) )
@@ -168,8 +169,7 @@ namespace Mimenia.SDK.Plugins
 			string result = www.text.Substring( 0, www.text.IndexOf( "]" ) + 1 ); 
 		}
         /// <summary>
-        /// A pending prize outranks rolling; since BonusCount never returns less than 1, roll is
-        /// returned whenever no prize is pending.
+        /// A pending prize outranks rolling; with no prize and no bonus the state is none.
         /// </summary>
         public static PoloState state
         {
@@ -208,8 +208,7 @@ namespace Mimenia.SDK.Plugins
 						bonus++;
 					}
 				}
-				// Never below 1, so callers always see at least one bonus.
-				return Mathf.Max( bonus, 1 );
+				return bonus;
 			}
 			set
 			{
