@@ -94,7 +94,7 @@ public class BoatBoxes : MonoBehaviour, IClickable
         foreach (var _p in _particles)
             _p.Play();
         // The puff goes back to the pool after 4 seconds.
-        _pool.Despawn(puff, 4); ;
+        _pool.Despawn(puff, 4);
     }
 
     public void OnLoad()

@@ -82,7 +82,7 @@ public class UIUpdateInterface : WindowBase
         {
             // One row per UpdateSettings entry; the index is cast to UpdateType, so the settings
             // order must match the enum order.
-            var type = (ComponentJobQueue.UpdateType)(byte)i;
+            var type = (ComponentJobQueue.UpdateType)i;
             var item = UpdateList.GetItem<UIUpdateInterfaceItem>();
             item.Init(_data, type);
         }

@@ -29,7 +29,7 @@ public class Random : System.Random {
     }
     private static int AnnounceValue (int _value) {
         if (OnNext != null)
-            OnNext ((float)_value, Environment.StackTrace);
+            OnNext (_value, Environment.StackTrace);
         return _value;
     }
 

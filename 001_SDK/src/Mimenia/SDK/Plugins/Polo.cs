@@ -76,13 +76,11 @@ namespace Mimenia.SDK.Plugins
 			{
 				Destroy( gameObject );
 			}
-			return;
 		}
 		private IEnumerator Start()
 		{
 
 			yield return null;
-			yield break;
 		}
 
 		private void OnApplicationPause( bool isPaused )
@@ -356,9 +354,7 @@ namespace Mimenia.SDK.Plugins
 
 		private static string GetVal()
 		{			
-			string s = string.Empty;
-			
-			return s;
+			return string.Empty;
 		}
 		#endregion
 	}
